@@ -115,8 +115,8 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Path 2 is the shop tour and starts on look target 3, which matches the initial
-	/// currentComponentSmoothLook of 3.
+	/// Path 2 is the shop tour and starts on look target 3, so currentComponentSmoothLook is reset
+	/// to 3 to match.
 	/// </summary>
 	public virtual void enableLinearMoving3()
 	{
@@ -136,13 +136,13 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 		linearMoving.enabled = false;
 		sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[0];
 		sla.enabled = false;
+		currentComponentSmoothLook = 3;
 	}
 
 	/// <summary>
 	/// Called from a gear toggle when the item is not owned. Calling enableLinearMoving2 first
-	/// clears all shop look targets, then enableLinearMoving3 turns on target 3.
-	/// currentComponentSmoothLook is not reset, so the label and arrows may point at a different
-	/// item than the camera. The shop service is not started here, unlike the Shop button.
+	/// clears all shop look targets, then enableLinearMoving3 turns on target 3. Like the Shop
+	/// button, it starts the shop service.
 	/// </summary>
 	public virtual void redirectToShop()
 	{
@@ -153,6 +153,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 		creditsdisplayed = false;
 		stuffdisplayed = false;
 		shopdisplayed = true;
+		GameSaveLoad.startShopService();
 	}
 
 	/// <summary>
@@ -203,6 +204,18 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 			{
 				this.audio.PlayOneShot(btnClick);
 				Application.Quit();
+			}
+			if (GUI.Button(new Rect((40 * Screen.width / 1280), (280 * Screen.height / 720), (300 * Screen.width / 1280), (60 * Screen.height / 720)), credits))
+			{
+				this.audio.PlayOneShot(btnClick);
+				creditsdisplayed = true;
+			}
+			if (GUI.Button(new Rect((40 * Screen.width / 1280), (380 * Screen.height / 720), (300 * Screen.width / 1280), (60 * Screen.height / 720)), options))
+			{
+				this.audio.PlayOneShot(btnClick);
+				mainmenudisplayed = false;
+				creditsdisplayed = false;
+				optionsdisplayed = true;
 			}
 			if (GUI.Button(new Rect((40 * Screen.width / 1280), (480 * Screen.height / 720), (300 * Screen.width / 1280), (60 * Screen.height / 720)), ((!GameSaveLoad.joystickControl) ? GUITiltCtrl : GUIJoystickCtrl)))
 			{

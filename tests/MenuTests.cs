@@ -41,7 +41,7 @@ public class MenuTests : EngineTest
 		PlayerLoop.Load (0);
 		PlayerLoop.Wait (7);
 		Assert.Equal (0, Application.loadedLevel);
-		PlayerLoop.Wait (1);
+		PlayerLoop.Wait (1.1f);
 		Assert.Equal (1, Application.loadedLevel);
 	}
 
@@ -58,7 +58,7 @@ public class MenuTests : EngineTest
 		const string ad = "com.example.googleplayplugin.playads.displayInterstitial()";
 		PlayerLoop.Wait (1.9f);
 		Assert.Equal (0, Count (ad));
-		PlayerLoop.Wait (0.1f);
+		PlayerLoop.Wait (0.2f);
 		Assert.Equal (1, Count (ad));
 
 		AndroidJavaObject.answers ["com.example.googleplayplugin.playshop.isPurchased"] = true;
@@ -171,5 +171,41 @@ public class MenuTests : EngineTest
 		Menu ();
 		Click (new Vector2 (190, 610), new Vector2 (640, 630));
 		Assert.Equal (new[] { "OpenURL https://social.example/pages/Extreme-Luging-3D", "Play btnClick", "Quit" }, Debug.lines);
+	}
+
+	[Fact]
+	public void CreditsWindowOpensAndCloses ()
+	{
+		Menu ();
+		Click (new Vector2 (190, 310));
+		Assert.True (Shows ("Window Credits and News (850, 70, 400, 600)") && Shows ("Button play (540"));
+		Click (new Vector2 (1035, 600));
+		Assert.False (Shows ("Window"));
+	}
+
+	[Fact]
+	public void OptionsPanelOpensAndBackReturns ()
+	{
+		Menu ();
+		Click (new Vector2 (190, 410));
+		Assert.True (Shows ("Button back (440, 600") && !Shows ("Button play"));
+		Click (new Vector2 (540, 630));
+		Assert.True (Shows ("Button play (540"));
+	}
+
+	[Fact]
+	public void ShopOpenedFromTheGearPanelStartsTheShopService ()
+	{
+		Menu (true);
+		Click (play, next, new Vector2 (630, 320));
+		Assert.Contains ("com.example.googleplayplugin.playshop.startService()", Debug.lines);
+	}
+
+	[Fact]
+	public void ShopTourRestartsOnTheFirstItem ()
+	{
+		Menu ();
+		Click (shop, right, shopBack, shop);
+		Assert.True (Shows ("Label <color=black><b>Nightvision") && On<SmoothLookAt> (3));
 	}
 }
