@@ -51,19 +51,7 @@ public class PartsTests : EngineTest
 	}
 
 	[Fact]
-	public void BoosterPushesAlongItsTargetsForward ()
-	{
-		var sled = Object ("Sled");
-		sled.AddComponent<Rigidbody> ();
-		var booster = Object ("Booster").AddComponent<EL3D_Booster> ();
-		booster.toApply = sled;
-		booster.powerforce = 600;
-		booster.gameObject.SendMessage ("OnTriggerStay", sled.collider);
-		Assert.Equal (10, sled.rigidbody.velocity.z, 3);
-	}
-
-	[Fact]
-	public void BoosterIgnoresTerrainAndRock ()
+	public void BoosterPushesTheSledButNotTerrainOrRock ()
 	{
 		var sled = Object ("Sled");
 		sled.AddComponent<Rigidbody> ();
@@ -73,6 +61,8 @@ public class PartsTests : EngineTest
 		booster.gameObject.SendMessage ("OnTriggerStay", Object ("Terrain", "Terrain").collider);
 		booster.gameObject.SendMessage ("OnTriggerStay", Object ("Rock", "Rock").collider);
 		Assert.True (sled.rigidbody.velocity == Vector3.zero);
+		booster.gameObject.SendMessage ("OnTriggerStay", sled.collider);
+		Assert.Equal (10, sled.rigidbody.velocity.z, 3);
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		/// <summary>Host side: one scene builder a build index.</summary>
 		public static List<Action> scenes = new List<Action> ();
-		public static List<GameObject> objects = new List<GameObject> ();
+		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>> ();
 		internal static int frameCount, loadFrame;
 		internal static int? pendingLevel;
@@ -27,7 +27,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The enabled components of type T on active objects, in order.</summary>
-		public static List<T> Components<T> () where T : Component
+		internal static List<T> Components<T> () where T : Component
 		{
 			return objects.Where (o => o.activeSelf).SelectMany (o => o.components).OfType<T> ().Where (c => !(c is Behaviour) || (c as Behaviour).enabled).ToList ();
 		}
