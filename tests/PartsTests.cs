@@ -65,12 +65,18 @@ public class PartsTests : EngineTest
 		Assert.Equal (10, sled.rigidbody.velocity.z, 3);
 	}
 
-	[Fact]
-	public void MoverReachesItsTargetInOneLiftSpeedthOfASecond ()
+	static EL3D_LinearMoving Mover ()
 	{
 		var mover = new GameObject ("Mover").AddComponent<EL3D_LinearMoving> ();
 		mover.target = new GameObject ("Target").transform;
 		mover.target.position = new Vector3 (10, 0, 0);
+		return mover;
+	}
+
+	[Fact]
+	public void MoverReachesItsTargetInOneLiftSpeedthOfASecond ()
+	{
+		var mover = Mover ();
 		PlayerLoop.Wait (0.05f);
 		Assert.True (mover.transform.position == new Vector3 (5, 0, 0));
 		PlayerLoop.Wait (0.05f);
@@ -80,9 +86,7 @@ public class PartsTests : EngineTest
 	[Fact]
 	public void MoverRestartsFromWhereItIsWhenReEnabled ()
 	{
-		var mover = new GameObject ("Mover").AddComponent<EL3D_LinearMoving> ();
-		mover.target = new GameObject ("Target").transform;
-		mover.target.position = new Vector3 (10, 0, 0);
+		var mover = Mover ();
 		PlayerLoop.Wait (0.2f);
 		mover.target.position = new Vector3 (10, 10, 0);
 		mover.enabled = false;
