@@ -78,7 +78,9 @@ public static class Example
 	/// <summary>The engine's message: a number for a number parameter, another object's name for a Collider or Collision.</summary>
 	static void Send (GameObject target, string methodName, string[] words)
 	{
-		var method = target.components.Select (c => c.GetType ().GetMethod (methodName)).First (m => m != null);
+		var method = target.components.Select (c => c.GetType ().GetMethod (methodName)).FirstOrDefault (m => m != null);
+		if (method == null)
+			throw new ArgumentException ("no method " + methodName + " on " + target.name);
 		var args = method.GetParameters ().Select ((p, i) =>
 			p.ParameterType == typeof(Collider) ? Find (words [i]).collider :
 			p.ParameterType == typeof(Collision) ? new Collision { collider = Find (words [i]).collider } :
