@@ -53,9 +53,13 @@ public partial class EL3D_LinearMoving : MonoBehaviour
 			if (moving) {
 				weight = weight + Time.deltaTime * liftSpeed;
 				if (this.rigidbody != null) {
-					// With a rigidbody, speed is liftSpeed along the start-to-target line, and
-					// velocity is zeroed only once the position equals the target's.
+					// With a rigidbody, speed is liftSpeed along the start-to-target line. Within one
+					// step of the target, or past it, the object is put on the target and stopped.
 					var direction = (target.transform.position - startPosition).normalized * liftSpeed;
+					if (Vector3.Dot (target.transform.position - this.transform.position, direction.normalized) <= liftSpeed * Time.deltaTime) {
+						this.transform.position = target.transform.position;
+						direction = Vector3.zero;
+					}
 					this.rigidbody.velocity = direction;
 				} else {
 					// weight grows by liftSpeed per second and Lerp clamps it at 1, so without a

@@ -81,6 +81,12 @@ public class PartsTests : EngineTest
 		Assert.True (mover.transform.position == new Vector3 (5, 0, 0));
 		PlayerLoop.Wait (0.05f);
 		Assert.True (mover.transform.position == mover.target.position);
+
+		mover = Mover ();
+		mover.liftSpeed = 7;
+		var body = mover.gameObject.AddComponent<Rigidbody> ();
+		PlayerLoop.Wait (2);
+		Assert.True (body.transform.position == new Vector3 (10, 0, 0) && body.velocity == Vector3.zero);
 	}
 
 	[Fact]
