@@ -137,7 +137,7 @@ public class EL3D_GUI_INGAME : MonoBehaviour
                 string[] txt = hs_post.text.Split(':');
                 lastTime = UnityBuiltins.parseFloat(txt[0]);
 
-                if (!txt[1].Equals(string.Empty) && !txt[2].Equals(string.Empty))
+                if (txt.Length > 2 && !txt[1].Equals(string.Empty) && !txt[2].Equals(string.Empty))
                 {
                     previousRankText = "You are ranked #" + txt[1] + " of ";
                     previousRankText = previousRankText + txt[2] + " players.";
