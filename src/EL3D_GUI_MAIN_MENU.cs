@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Main menu drawn with immediate-mode GUI; exactly one panel flag is meant to be true at a time,
@@ -19,7 +18,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 		GameSaveLoad.available_nightvision = GameSaveLoad.automaticItemPurchased("pg_nightvision");
 		GameSaveLoad.available_gasballoons = GameSaveLoad.automaticItemPurchased("pg_gasballoons");
 		GameSaveLoad.available_cap = GameSaveLoad.automaticItemPurchased("pg_cap");
-		UnityEngine.Debug.LogWarning((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Available pg_nightvision ", (object)GameSaveLoad.available_nightvision), " pg_gasballoons "), (object)GameSaveLoad.available_gasballoons), " pg_cap "), (object)GameSaveLoad.available_cap));
+		Debug.LogWarning("Available pg_nightvision " + GameSaveLoad.available_nightvision + " pg_gasballoons " + GameSaveLoad.available_gasballoons + " pg_cap " + GameSaveLoad.available_cap);
 	}
 
 	/// <summary>
@@ -326,7 +325,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 		{
 			// Shop items are indexed from look target 3, so item[0] matches target 3. The arrows
 			// keep the index within 3..6, so the item array needs at least four entries.
-			GUI.Label(new Rect((Screen.width / 2 - 450 * Screen.width / 1280 / 2), (90 * Screen.height / 720), (500 * Screen.width / 1280), (200 * Screen.height / 720)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=black><b>", item[currentComponentSmoothLook - 3].PRODUCT_NAME_EN), "</b>\n"), item[currentComponentSmoothLook - 3].PRODUCT_DESC_EN), "</color>"));
+			GUI.Label(new Rect((Screen.width / 2 - 450 * Screen.width / 1280 / 2), (90 * Screen.height / 720), (500 * Screen.width / 1280), (200 * Screen.height / 720)), "<color=black><b>" + item[currentComponentSmoothLook - 3].PRODUCT_NAME_EN + "</b>\n" + item[currentComponentSmoothLook - 3].PRODUCT_DESC_EN + "</color>");
 			SmoothLookAt sla = null;
 			if (GUI.Button(new Rect((Screen.width / 2 - 200 * Screen.width / 1280 / 2), (610 * Screen.height / 720), (200 * Screen.width / 1280), (60 * Screen.height / 720)), back))
 			{
@@ -369,7 +368,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 			// levels. The arrows stop at levelCount - 3, so the last preview can only be reached
 			// by dragging the scrollbar.
 			hScrollbarValue = GUI.HorizontalScrollbar(new Rect((280 * Screen.width / 1280), (100 * Screen.height / 720), (720 * Screen.width / 1280), (50 * Screen.height / 720)), hScrollbarValue, 1.0F, 0.0F, Application.levelCount - 2);
-			GUI.Label(new Rect((Screen.width / 2 - 450 * Screen.width / 1280 / 2), (140 * Screen.height / 720), (500 * Screen.width / 1280), (200 * Screen.height / 720)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level ", (object)Mathf.RoundToInt(hScrollbarValue + 1)), "\n"), lvlDesc[Mathf.RoundToInt(hScrollbarValue)]));
+			GUI.Label(new Rect((Screen.width / 2 - 450 * Screen.width / 1280 / 2), (140 * Screen.height / 720), (500 * Screen.width / 1280), (200 * Screen.height / 720)), "Level " + Mathf.RoundToInt(hScrollbarValue + 1) + "\n" + lvlDesc[Mathf.RoundToInt(hScrollbarValue)]);
 			if (Mathf.RoundToInt(hScrollbarValue) > 0 && GUI.Button(new Rect((Screen.width / 2 - 820 * Screen.width / 1280 / 2), (280 * Screen.height / 720), (100 * Screen.width / 1280), (80 * Screen.height / 720)), leftarrow))
 			{
 				hScrollbarValue -= 1;

@@ -1,17 +1,6 @@
-// Stand-ins for the two helpers that the compiled Boo and UnityScript code calls (their runtimes
-// are not served by NuGet).
+// Stand-in for the helper that the compiled UnityScript code calls (its runtime is not served by
+// NuGet).
 using System.Globalization;
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition (object lhs, object rhs)
-		{
-			return string.Concat (lhs, rhs);
-		}
-	}
-}
 
 namespace UnityScript.Lang
 {
