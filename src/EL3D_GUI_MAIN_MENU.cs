@@ -42,7 +42,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 		// The ad is delayed two seconds through Invoke, so LaunchAd runs after updateAvailability
 		// below has set the purchase flags.
 		if (Application.platform == RuntimePlatform.Android)
-			Invoke("LaunchAd", (float)2);
+			Invoke("LaunchAd", 2);
 		this.updateAvailability();
 	}
 
@@ -66,11 +66,9 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 	/// </summary>
 	public virtual void enableLinearMoving1()
 	{
-		EL3D_LinearMoving linearMoving = null;
-		linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[0];
+		EL3D_LinearMoving linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[0];
 		linearMoving.enabled = true;
-		SmoothLookAt sla = null;
-		sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[0];
+		SmoothLookAt sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[0];
 		sla.enabled = true;
 		linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[1];
 		linearMoving.enabled = false;
@@ -89,11 +87,9 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 	/// </summary>
 	public virtual void enableLinearMoving2()
 	{
-		EL3D_LinearMoving linearMoving = null;
-		linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[1];
+		EL3D_LinearMoving linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[1];
 		linearMoving.enabled = true;
-		SmoothLookAt sla = null;
-		sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[1];
+		SmoothLookAt sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[1];
 		sla.enabled = true;
 		linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[0];
 		linearMoving.enabled = false;
@@ -119,11 +115,9 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 	/// </summary>
 	public virtual void enableLinearMoving3()
 	{
-		EL3D_LinearMoving linearMoving = null;
-		linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[2];
+		EL3D_LinearMoving linearMoving = (EL3D_LinearMoving)mainCamera.GetComponents(typeof(EL3D_LinearMoving))[2];
 		linearMoving.enabled = true;
-		SmoothLookAt sla = null;
-		sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[3];
+		SmoothLookAt sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[3];
 		sla.enabled = true;
 		sla = (SmoothLookAt)mainCamera.GetComponents(typeof(SmoothLookAt))[2];
 		sla.enabled = false;
@@ -161,7 +155,6 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		bool hasChanged = true;
 		GUI.skin = customSkin;
 		if (mainmenudisplayed)
 		{
@@ -220,7 +213,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 			{
 				// Flips between tilt and joystick control. The button image shows the mode that is
 				// currently active.
-				GameSaveLoad.joystickControl = (GameSaveLoad.joystickControl) ? false : true;
+				GameSaveLoad.joystickControl = !GameSaveLoad.joystickControl;
 			}
 			if (GUI.Button(new Rect((40 * Screen.width / 1280), (580 * Screen.height / 720), (300 * Screen.width / 1280), (60 * Screen.height / 720)), GUIFacebook))
 			{
@@ -235,13 +228,12 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 		{
 			GUI.Box(new Rect((230 * Screen.width / 1280), (20 * Screen.height / 720), (820 * Screen.width / 1280), (680 * Screen.height / 720)), "Choose your stuff");
 			scrollPosition = GUI.BeginScrollView(new Rect((230 * Screen.width / 1280), (20 * Screen.height / 720), (820 * Screen.width / 1280), (550 * Screen.height / 720)), scrollPosition, new Rect(0, 0, 1024, 768));
-			bool saveDisposer1 = GameSaveLoad.stuff_nightvision;
 			// GUI.Toggle returns the new state. A click is detected by comparing it with the
 			// stored flag, and the stored flag only changes when the item is owned.
-			saveDisposer1 = GUI.Toggle(new Rect((200 * Screen.width / 1280), (80 * Screen.height / 720), (400 * Screen.width / 1280), (128 * Screen.height / 720)), GameSaveLoad.stuff_nightvision, "Nightvision");
-			if (saveDisposer1 != GameSaveLoad.stuff_nightvision)
+			bool nightvisionToggle = GUI.Toggle(new Rect((200 * Screen.width / 1280), (80 * Screen.height / 720), (400 * Screen.width / 1280), (128 * Screen.height / 720)), GameSaveLoad.stuff_nightvision, "Nightvision");
+			if (nightvisionToggle != GameSaveLoad.stuff_nightvision)
 			{
-				if (saveDisposer1 == hasChanged)
+				if (nightvisionToggle)
 				{
 					Debug.Log("Toggle was enabled");
 				}
@@ -251,18 +243,17 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 				}
 				if (GameSaveLoad.available_nightvision)
 				{
-					GameSaveLoad.stuff_nightvision = saveDisposer1;
+					GameSaveLoad.stuff_nightvision = nightvisionToggle;
 				}
 				else
 				{
 					this.redirectToShop();
 				}
 			}
-			bool saveDisposer2 = GameSaveLoad.stuff_gasballoons;
-			saveDisposer2 = GUI.Toggle(new Rect((200 * Screen.width / 1280), (240 * Screen.height / 720), (400 * Screen.width / 1280), (128 * Screen.height / 720)), GameSaveLoad.stuff_gasballoons, "Gas Balloon");
-			if (saveDisposer2 != GameSaveLoad.stuff_gasballoons)
+			bool gasballoonsToggle = GUI.Toggle(new Rect((200 * Screen.width / 1280), (240 * Screen.height / 720), (400 * Screen.width / 1280), (128 * Screen.height / 720)), GameSaveLoad.stuff_gasballoons, "Gas Balloon");
+			if (gasballoonsToggle != GameSaveLoad.stuff_gasballoons)
 			{
-				if (saveDisposer2 == hasChanged)
+				if (gasballoonsToggle)
 				{
 					Debug.Log("Toggle was enabled");
 				}
@@ -272,18 +263,17 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 				}
 				if (GameSaveLoad.available_gasballoons)
 				{
-					GameSaveLoad.stuff_gasballoons = saveDisposer2;
+					GameSaveLoad.stuff_gasballoons = gasballoonsToggle;
 				}
 				else
 				{
 					this.redirectToShop();
 				}
 			}
-			bool saveDisposer3 = GameSaveLoad.stuff_cap;
-			saveDisposer3 = GUI.Toggle(new Rect((200 * Screen.width / 1280), (400 * Screen.height / 720), (400 * Screen.width / 1280), (128 * Screen.height / 720)), GameSaveLoad.stuff_cap, "Hat");
-			if (saveDisposer3 != GameSaveLoad.stuff_cap)
+			bool capToggle = GUI.Toggle(new Rect((200 * Screen.width / 1280), (400 * Screen.height / 720), (400 * Screen.width / 1280), (128 * Screen.height / 720)), GameSaveLoad.stuff_cap, "Hat");
+			if (capToggle != GameSaveLoad.stuff_cap)
 			{
-				if (saveDisposer3 == hasChanged)
+				if (capToggle)
 				{
 					Debug.Log("Toggle was enabled");
 				}
@@ -293,7 +283,7 @@ public class EL3D_GUI_MAIN_MENU : MonoBehaviour
 				}
 				if (GameSaveLoad.available_cap)
 				{
-					GameSaveLoad.stuff_cap = saveDisposer3;
+					GameSaveLoad.stuff_cap = capToggle;
 				}
 				else
 				{
