@@ -68,23 +68,19 @@ public class EL3D_GUI_INGAME : MonoBehaviour
         TextStyle = new GUIStyle();
     }
 
-    static EL3D_GUI_INGAME()
-    {
-    }
-
     public virtual void LaunchAd()
     {
         if (!GameSaveLoad.available_nightvision && !GameSaveLoad.available_gasballoons && !GameSaveLoad.available_cap)
         {
-            jo = new AndroidJavaObject("com.example.googleplayplugin.playads", new object[0]);
-            jo.Call("displayInterstitial", new object[0]);
+            jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
+            jo.Call("displayInterstitial");
         }
     }
 
-    public virtual float Round(float value1, int digits)
+    public virtual float Round(float value, int digits)
     {
         float mult = Mathf.Pow(10, digits);
-        return (float)(Mathf.Round(value1 * mult) / mult);
+        return Mathf.Round(value * mult) / mult;
     }
 
     public virtual IEnumerator postScore(int level, float time)
