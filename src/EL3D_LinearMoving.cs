@@ -45,7 +45,7 @@ public partial class EL3D_LinearMoving : MonoBehaviour
 				moving = false;
 				weight = weight + Time.deltaTime * liftSpeed;
 				if (this.rigidbody != null) {
-					this.rigidbody.velocity = new Vector3 (0, 0, 0);
+					this.rigidbody.velocity = Vector3.zero;
 				}
 			} else {
 				moving = true;

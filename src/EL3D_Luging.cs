@@ -94,7 +94,7 @@ public partial class EL3D_Luging : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		((Cloth) ((InteractiveCloth)clothCap.GetComponent (typeof(InteractiveCloth)))).externalAcceleration = new Vector3 (-this.rigidbody.velocity.x * 1.4f, -this.rigidbody.velocity.y * 1.4f, -this.rigidbody.velocity.z * 1.4f);
+		((InteractiveCloth)clothCap.GetComponent (typeof(InteractiveCloth))).externalAcceleration = new Vector3 (-this.rigidbody.velocity.x * 1.4f, -this.rigidbody.velocity.y * 1.4f, -this.rigidbody.velocity.z * 1.4f);
 		if (GameSaveLoad.nbArms > 0 && !GameSaveLoad.decap) {
 			// Keyboard turns a fixed 0.7° per frame whatever the axis size. On Android, turning is
 			// 100° per second per unit of input, and joystick input is halved.

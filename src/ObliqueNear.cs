@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 using System;
 
 [Serializable]
@@ -25,13 +24,13 @@ public partial class ObliqueNear : MonoBehaviour
 	{
 		var projectionMatrix = this.GetComponent<Camera>().projectionMatrix;
 		var matrix = this.GetComponent<Camera>().worldToCameraMatrix;
-		var vecor3 = matrix.MultiplyPoint (plane.position);
-		var vecor4 = matrix.MultiplyVector (-Vector3.up);
-		vecor4.Normalize ();
-		var vector5 = (Vector4)(vecor4);
+		var planePosition = matrix.MultiplyPoint (plane.position);
+		var planeNormal = matrix.MultiplyVector (-Vector3.up);
+		planeNormal.Normalize ();
+		var clipPlane = (Vector4)planeNormal;
 		// Plane through plane.position with world normal −up, in camera space. w = −n·p makes
 		// points on the plane evaluate to 0.
-		vector5.w = -Vector3.Dot (vecor4, vecor3);
-		this.GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix (projectionMatrix, vector5);
+		clipPlane.w = -Vector3.Dot (planeNormal, planePosition);
+		this.GetComponent<Camera>().projectionMatrix = CalculateObliqueMatrix (projectionMatrix, clipPlane);
 	}
 }
