@@ -10,9 +10,9 @@ public class EL3D_JointOnBreak : MonoBehaviour
 		src = (AudioSource)this.GetComponents(typeof(AudioSource))[0];
 		if (this.collider != null)
 			this.collider.enabled = true;
-		// limb is static and shared by every limb. Each limb's Start resets it, so the limbless
-		// report fires once per ragdoll spawn.
-		limb = false;
+		// limblessReported is static and shared by every limb. Each limb's Start resets it, so the
+		// limbless report fires once per ragdoll spawn.
+		limblessReported = false;
 	}
 
 	public virtual void OnJointBreak(float breakForce)
@@ -26,10 +26,10 @@ public class EL3D_JointOnBreak : MonoBehaviour
 			GameSaveLoad.setDecap(true);
 		// Fires after the head is off and the arm count reaches zero, whichever break comes last.
 		// The static flag prevents a second report from another limb.
-		if (!limb && GameSaveLoad.decap && GameSaveLoad.nbArms == 0)
+		if (!limblessReported && GameSaveLoad.decap && GameSaveLoad.nbArms == 0)
 		{
 			GameSaveLoad.limbless();
-			limb = true;
+			limblessReported = true;
 		}
 	}
 
@@ -43,7 +43,7 @@ public class EL3D_JointOnBreak : MonoBehaviour
 			src.PlayOneShot(bounceIce, 1);
 	}
 	[NonSerialized]
-	public static bool limb;
+	public static bool limblessReported;
 	private UnityEngine.AudioSource src;
 	public UnityEngine.AudioClip bounceSnow;
 	public UnityEngine.AudioClip bounceRock;

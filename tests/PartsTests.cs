@@ -42,7 +42,7 @@ public class PartsTests : EngineTest
 	[Fact]
 	public void ANewRagdollReportsLimblessAgain ()
 	{
-		EL3D_JointOnBreak.limb = true;
+		EL3D_JointOnBreak.limblessReported = true;
 		GameSaveLoad.nbArms = 0;
 		var head = Limb ("Head", false, true);
 		PlayerLoop.Frame ();
